@@ -1,0 +1,94 @@
+using GoogleMobileAds.Api;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows a full-screen ad once the lose streak reaches 3 or play time reaches 120 seconds, then
+/// zeroes both counters.
+/// </summary>
+public class AddMobManager : MonoBehaviour
+{
+    private const string IntAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+    private InterstitialAd insterstitial;
+    public static AddMobManager instance;
+    public static int loseStreak;
+    public static float gameTime;
+    private void Awake()
+    {
+        instance = this;
+
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        
+        RequestInterstitialAd();
+        StartCoroutine(GameTimer());
+    }
+
+    private void RequestInterstitialAd()
+    {
+        insterstitial = new InterstitialAd(IntAdId);
+        AdRequest request = new AdRequest.Builder().Build();
+        insterstitial.LoadAd(request);
+    }
+    public  void ShowInterstitialAd()
+    {
+        // StopCoroutine with a fresh GameTimer() call does not stop the running timer, so gameTime
+        // keeps growing after this.
+        StopCoroutine(GameTimer());
+        Debug.Log("Ad ready to show");
+        if (insterstitial.IsLoaded())
+        {
+            StartCoroutine(ShowAdCoroutine());
+        }
+        
+        else if (!insterstitial.IsLoaded())
+        {
+            RequestInterstitialAd();
+            // When the ad isn't loaded, a new request replaces the old one and the coroutine waits
+            // until it has loaded.
+            StartCoroutine(ShowAdCoroutine());
+        }
+    }
+    public void CheckAndRequestAd()
+    {
+        Debug.Log("Check and RequestAd worked ");
+        Debug.Log("loseStreak = " + loseStreak.ToString() +Environment.NewLine 
+            + "gameTime = " + gameTime.ToString());
+        // Either condition is enough, e.g. three losses after 30 seconds still shows the ad.
+        if (loseStreak >= 3 || gameTime >= 120f)
+        {
+            ShowInterstitialAd();
+        }
+    }
+    private void ResetValues()
+    {
+        loseStreak = 0;
+        gameTime = 0f;
+    }
+    IEnumerator GameTimer()
+    {
+        while (true)
+        {
+            gameTime += Time.deltaTime;
+            yield return null;
+        }
+    }
+    IEnumerator ShowAdCoroutine()
+    {
+        
+        // Polls once per frame, so the ad appears as soon as loading finishes and the counters are
+        // only reset after it shows.
+        while (!insterstitial.IsLoaded())
+        {
+            Debug.Log("Show Ad Corotine working");
+            yield return null;
+        }
+        insterstitial.Show();
+        ResetValues();
+    }
+}
