@@ -20,9 +20,7 @@ public class CameraShaking : MonoBehaviour
            
             transform.position = new Vector3(originalPos.x + x, originalPos.y + y, originalPos.z);
 
-            // Advancing by fixedDeltaTime per rendered frame ties the shake length to frame rate
-            // rather than to real seconds.
-            elapsedTime += Time.fixedDeltaTime;
+            elapsedTime += Time.deltaTime;
             yield return null;
         }
         transform.position = originalPos;

@@ -178,6 +178,6 @@ public class MenuManager : MonoBehaviour
 
     public void ChangeAllTexts()
     {
-
+        MenuTextManager.instance.ChangeTexts();
     }
 }

@@ -24,6 +24,7 @@ public class MenuTextManager : MonoBehaviour
         Debug.Log("ChangeTexts worked");
         if(PlayerPrefsManager.GetLanguage() == "TR")
         {
+            GameManager.myLanguage = GameManager.LanguagesPack.TR;
             musicText.text = "MÜZİK";
             soundText.text = "SES";
             languageText.text = "DİL";
@@ -35,6 +36,7 @@ public class MenuTextManager : MonoBehaviour
         }
         else if(PlayerPrefsManager.GetLanguage() == "EN")
         {
+            GameManager.myLanguage = GameManager.LanguagesPack.EN;
             musicText.text = "MUSIC";
             soundText.text = "SOUND";
             languageText.text = "LANGUAGE";
