@@ -125,7 +125,6 @@ public static class Host
             if (o.GetComponent<AudioSource>() is AudioSource audio)
                 seen.Add($"{(audio.isPlaying ? "playing " + audio.clip?.name : "silent")}, volume {audio.volume}");
             if (o.GetComponent<Rigidbody2D>() is Rigidbody2D body) seen.Add("velocity " + body.velocity);
-            if (o.GetComponent<ParticleSystem>() is ParticleSystem particles && particles.isPlaying) seen.Add("particles");
             if (o.GetComponent<SpriteRenderer>() != null || o.GetComponent<Rigidbody2D>() != null || o.GetComponent<Camera>() != null)
                 seen.Add("at " + o.transform.position);
             if (seen.Count > 0) Console.WriteLine($"  {o.name}: {string.Join(", ", seen)}");
