@@ -103,7 +103,7 @@ public static class Host
 
     static void Touch(string message)
     {
-        TouchScreen panel = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<TouchScreen>()).FirstOrDefault(t => t != null);
+        TouchScreen panel = UnityEngine.Object.FindObjectOfType<TouchScreen>();
         if (panel == null) Console.WriteLine("No touch panel on screen");
         else Engine.Send(panel.gameObject, message);
     }

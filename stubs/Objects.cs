@@ -27,8 +27,7 @@ namespace UnityEngine
         public static void Destroy(Object o) => Engine.Destroy(Engine.Owner(o));
         public static void DontDestroyOnLoad(Object o) => Engine.Root(Engine.Owner(o)).kept = true;
 
-        public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(o => o.activeInHierarchy && !o.dying).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {

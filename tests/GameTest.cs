@@ -57,7 +57,12 @@ public abstract class GameTest : IDisposable
     protected static GameObject Named(string name) => Engine.Objects.First(o => o.name == name);
     protected static T Get<T>(string name) => Named(name).GetComponent<T>();
     protected static string Text(string name) => Get<Text>(name).text;
-    protected static T Script<T>() => Engine.Objects.Select(o => o.GetComponent<T>()).First(s => s != null);
+    protected static T Script<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>A copy of one of the scene's prefabs, as the spawners make them.</summary>
+    protected static GameObject FromPrefab(string name, float x, float y) =>
+        GameObject.Instantiate(Named("Prefabs").transform.Cast<Transform>().First(t => t.gameObject.name == name).gameObject,
+            new Vector3(x, y, 0), Quaternion.identity);
 
     /// <summary>The target waiting to be hit: placed, its collider still on.</summary>
     protected static GameObject PlacedTarget() =>

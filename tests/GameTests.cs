@@ -10,10 +10,6 @@ public class GameTests : GameTest
 {
     static readonly Vector3[] easyFirstSteps = { new Vector3(0, 0, 0), new Vector3(-2, 1, 0) };
 
-    static GameObject FromPrefab(string name, float x, float y) =>
-        GameObject.Instantiate(Named("Prefabs").transform.Cast<Transform>().First(t => t.gameObject.name == name).gameObject,
-            new Vector3(x, y, 0), Quaternion.identity);
-
     [Fact]
     public void The_first_game_shows_the_tutorial_once_and_places_the_first_step()
     {

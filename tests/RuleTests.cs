@@ -66,9 +66,7 @@ public class RuleTests : GameTest
     {
         StartGame();
         GameObjectsPool pool = Script<GameObjectsPool>();
-        GameObject first = GameObject.Instantiate(Named("Target"), Vector3.zero, Quaternion.identity);
-        GameObject second = GameObject.Instantiate(Named("Target"), Vector3.zero, Quaternion.identity);
-        GameObject wall = GameObject.Instantiate(Named("RedLarge"), Vector3.zero, Quaternion.identity);
+        GameObject first = FromPrefab("Target", 0, 0), second = FromPrefab("Target", 0, 0), wall = FromPrefab("RedLarge", 0, 0);
         GameObject stranger = new GameObject("Stranger") { tag = "Walls" };
         foreach (GameObject returned in new[] { first, second, wall, stranger }) pool.TakeToThePool(returned);
 
