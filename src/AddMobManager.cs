@@ -15,6 +15,8 @@ public class AddMobManager : MonoBehaviour
     public static AddMobManager instance;
     public static int loseStreak;
     public static float gameTime;
+    private IEnumerator gameTimer;
+    private bool adPending;
     private void Awake()
     {
         instance = this;
@@ -26,31 +28,33 @@ public class AddMobManager : MonoBehaviour
     {
         
         RequestInterstitialAd();
-        StartCoroutine(GameTimer());
+        gameTimer = GameTimer();
+        StartCoroutine(gameTimer);
     }
 
     private void RequestInterstitialAd()
     {
+        if (insterstitial != null) insterstitial.Destroy();
         insterstitial = new InterstitialAd(IntAdId);
         AdRequest request = new AdRequest.Builder().Build();
         insterstitial.LoadAd(request);
     }
     public  void ShowInterstitialAd()
     {
-        // StopCoroutine with a fresh GameTimer() call does not stop the running timer, so gameTime
-        // keeps growing after this.
-        StopCoroutine(GameTimer());
+        // The timer stops while the ad waits and shows, and starts again once it has shown.
+        StopCoroutine(gameTimer);
         Debug.Log("Ad ready to show");
         if (insterstitial.IsLoaded())
         {
             StartCoroutine(ShowAdCoroutine());
         }
         
-        else if (!insterstitial.IsLoaded())
+        else if (!insterstitial.IsLoaded() && !adPending)
         {
+            adPending = true;
             RequestInterstitialAd();
             // When the ad isn't loaded, a new request replaces the old one and the coroutine waits
-            // until it has loaded.
+            // until it has loaded; further calls meanwhile leave both alone.
             StartCoroutine(ShowAdCoroutine());
         }
     }
@@ -89,6 +93,8 @@ public class AddMobManager : MonoBehaviour
             yield return null;
         }
         insterstitial.Show();
+        adPending = false;
         ResetValues();
+        StartCoroutine(gameTimer);
     }
 }

@@ -32,5 +32,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("Interstitial ad shown: " + adUnitId);
             loaded = false;
         }
+
+        public void Destroy() => loaded = false;
     }
 }

@@ -149,7 +149,7 @@ public class GameTests : GameTest
         for (int loss = 1; loss <= 3; loss++)
         {
             Assert.DoesNotContain("Interstitial ad shown", Output);
-            Run("touch Ball LoseCollider", "click LevelManager.LoadLevel Game");
+            Run("click LevelManager.LoadLevel Game", "touch Ball LoseCollider");
         }
         Assert.Contains("Interstitial ad shown", Output);
         Assert.Equal(0, AddMobManager.loseStreak);
