@@ -66,14 +66,11 @@ public class BallController : MonoBehaviour
 
         // Aiming from the ball to the arrow image, normalised, so the launch speed is always the
         // same whatever the arrow distance.
-        Vector3 direction = arrowImage.transform.position-this.transform.position; 
+        Vector3 direction = (arrowImage.transform.position-this.transform.position).normalized;
         
        
 
-        Vector3 newdirection = direction.normalized;
-
-
-        m_rigidbody.velocity = new Vector2(newdirection.x * speed, newdirection.y * speed);
+        m_rigidbody.velocity = new Vector2(direction.x * speed, direction.y * speed);
         // Hides the aiming tool while the ball is in flight.
         m_tool.gameObject.SetActive(false);
         
@@ -92,9 +89,9 @@ public class BallController : MonoBehaviour
         if(collision.gameObject.tag == "LoseCollider")
         {
             BallLose();
-            // This result is unused; a lose collider always ends the game whatever the wall
-            // colour.
-            bool wallColor = WallManager.IsWallRed();
+            // A lose collider always ends the game whatever the wall colour; the call only turns
+            // green walls red.
+            WallManager.IsWallRed();
             StartCoroutine(GamePlayManager.instance.GameLose());
             
 
@@ -109,8 +106,7 @@ public class BallController : MonoBehaviour
         {
 
             // Walls only end the game while they are red; otherwise the ball just bounces.
-            bool wallColor = WallManager.IsWallRed(); 
-            if (wallColor)
+            if (WallManager.IsWallRed())
             {
                 BallLose();
                 StartCoroutine(GamePlayManager.instance.GameLose());

@@ -21,8 +21,7 @@ public class GameplaySpawner : MonoBehaviour
     void Start()
     {
         
-        Vector3 newpos = new Vector3(0, 19.2f, 0);
-        nextPos = newpos;
+        nextPos = new Vector3(0, 19.2f, 0);
         step = 19.2f;
     }
 

@@ -12,7 +12,7 @@ public class LoadingScene : MonoBehaviour
 
     IEnumerator LoadAsyncScene()
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync("Menu");
+        SceneManager.LoadSceneAsync("Menu");
         yield return null;
     }
     

@@ -43,7 +43,6 @@ public class RotateTool : MonoBehaviour {
 
     public void SetAnimationSpeed()
     {
-        float offset = animSec / gamemanager.Firesec;
-        animator.speed = offset;
+        animator.speed = animSec / gamemanager.Firesec;
     }
 }

@@ -55,8 +55,7 @@ public class ScoreMaster : MonoBehaviour
         }
         else
         {
-            int oldscore = PlayerPrefsManager.GetHighScore();
-            highScoreText.text = oldscore.ToString();
+            highScoreText.text = PlayerPrefsManager.GetHighScore().ToString();
             losePanelScoreText.text = currentScore.ToString();
         }
     }

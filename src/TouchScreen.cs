@@ -28,8 +28,7 @@ public class TouchScreen : MonoBehaviour
     private void OnMouseDrag()
     {
         Vector3 diff = Camera.main.ScreenToWorldPoint(Input.mousePosition) - ball.transform.position;
-        float ExitAngle = 0;
-        ExitAngle = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
-        arrow.transform.eulerAngles = new Vector3(0, 0, ExitAngle - 90);
+        float exitAngle = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
+        arrow.transform.eulerAngles = new Vector3(0, 0, exitAngle - 90);
     }
 }
