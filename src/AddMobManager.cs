@@ -11,7 +11,7 @@ using UnityEngine;
 public class AddMobManager : MonoBehaviour
 {
     private const string IntAdId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
-    private InterstitialAd insterstitial;
+    private InterstitialAd interstitial;
     public static AddMobManager instance;
     public static int loseStreak;
     public static float gameTime;
@@ -34,22 +34,22 @@ public class AddMobManager : MonoBehaviour
 
     private void RequestInterstitialAd()
     {
-        if (insterstitial != null) insterstitial.Destroy();
-        insterstitial = new InterstitialAd(IntAdId);
+        if (interstitial != null) interstitial.Destroy();
+        interstitial = new InterstitialAd(IntAdId);
         AdRequest request = new AdRequest.Builder().Build();
-        insterstitial.LoadAd(request);
+        interstitial.LoadAd(request);
     }
     public  void ShowInterstitialAd()
     {
         // The timer stops while the ad waits and shows, and starts again once it has shown.
         StopCoroutine(gameTimer);
         Debug.Log("Ad ready to show");
-        if (insterstitial.IsLoaded())
+        if (interstitial.IsLoaded())
         {
             StartCoroutine(ShowAdCoroutine());
         }
         
-        else if (!insterstitial.IsLoaded() && !adPending)
+        else if (!interstitial.IsLoaded() && !adPending)
         {
             adPending = true;
             RequestInterstitialAd();
@@ -87,12 +87,12 @@ public class AddMobManager : MonoBehaviour
         
         // Polls once per frame, so the ad appears as soon as loading finishes and the counters are
         // only reset after it shows.
-        while (!insterstitial.IsLoaded())
+        while (!interstitial.IsLoaded())
         {
             Debug.Log("Show Ad Corotine working");
             yield return null;
         }
-        insterstitial.Show();
+        interstitial.Show();
         adPending = false;
         ResetValues();
         StartCoroutine(gameTimer);

@@ -9,7 +9,7 @@ public class FadePanel : MonoBehaviour
     private Image m_image;
     [SerializeField]
     private float passTime;
-    private float value;
+    private float fadeRate;
     Color color = Color.black;
 
 
@@ -28,13 +28,13 @@ public class FadePanel : MonoBehaviour
         m_image.color = color;
         // The fade rate per second, e.g. a passTime of 2 gives 0.5 alpha lost each second; a
         // passTime of zero makes it infinite.
-        value = 1 / passTime;
+        fadeRate = 1 / passTime;
     }
 
     // Update is called once per frame
     void Update()
     {
-        color.a -= value * Time.deltaTime;
+        color.a -= fadeRate * Time.deltaTime;
         m_image.color = color;
 
         if(color.a <= 0)

@@ -31,7 +31,7 @@ public class GamePlayManager : MonoBehaviour
     [SerializeField] float cameraShakeDuration;
     [SerializeField] CameraShaking camerashake;
 
-    private float baseSpeed;
+    private float baseFireSec;
     private bool firsttouch;
 
     [SerializeField] GameObject touchPanel;
@@ -54,7 +54,7 @@ public class GamePlayManager : MonoBehaviour
     {
         losePanelAnim = losePanel.GetComponent<Animator>();
         textmanager.ChangeTexts();
-        CheckTutoriol();
+        CheckTutorial();
         
         // The first variation is chosen and its first step placed before play starts; later steps
         // come from CheckSpawn.
@@ -64,7 +64,7 @@ public class GamePlayManager : MonoBehaviour
 
         Targets.speed = 2;
         // The starting fire delay is kept so GameLose can restore it.
-        baseSpeed = fireSec;
+        baseFireSec = fireSec;
     }
 
     public IEnumerator Fire()
@@ -101,11 +101,11 @@ public class GamePlayManager : MonoBehaviour
         // Only active walls are returned; inactive ones are already in the pool or waiting there.
         if (platforms.transform.childCount > 0)
         {
-            foreach (Transform gameobject in platforms.transform)
+            foreach (Transform platform in platforms.transform)
             {
-                if (gameobject.gameObject.activeSelf)
+                if (platform.gameObject.activeSelf)
                 {
-                    gamePool.TakeToThePool(gameobject.gameObject);
+                    gamePool.TakeToThePool(platform.gameObject);
                 }
             }
 
@@ -121,7 +121,7 @@ public class GamePlayManager : MonoBehaviour
         StartCoroutine(camerashake.Shake(cameraShakeDuration));
         
         phase = 1;
-        fireSec = baseSpeed;
+        fireSec = baseFireSec;
         ScoreMaster.instance.SetLoseScreenScores();
         // The lose panel waits until the shake has ended plus half a second.
         yield return new WaitForSeconds(cameraShakeDuration+0.5f);
@@ -130,7 +130,7 @@ public class GamePlayManager : MonoBehaviour
         losePanelAnim.SetTrigger("Open");
     }
 
-    void CheckTutoriol()
+    void CheckTutorial()
     {
         if(PlayerPrefsManager.IsTutorialOn())
         {

@@ -13,12 +13,12 @@ public class GameplayPool : MonoBehaviour
         }
     }
 
-    void TakeGameObject(Collider2D gameobject)
+    void TakeGameObject(Collider2D tool)
     {
         // Each object is hidden and made a child, so the child count equals the number available.
-        gameobject.transform.position = Vector3.zero;
-        gameobject.transform.parent = transform;
-        gameobject.gameObject.SetActive(false);
+        tool.transform.position = Vector3.zero;
+        tool.transform.parent = transform;
+        tool.gameObject.SetActive(false);
     }
     /// <summary>
     /// Returns the first parked object without detaching it; the caller must unparent and activate

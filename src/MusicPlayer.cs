@@ -6,7 +6,7 @@ public class MusicPlayer : MonoBehaviour {
     AudioSource audiosource;
     [SerializeField] AudioClip hitWallVoice;
     [SerializeField] AudioClip targetHitVoice;
-    float baseValue = 0.2f;
+    float baseVolume = 0.2f;
 
     private void Awake()
     {
@@ -32,7 +32,7 @@ public class MusicPlayer : MonoBehaviour {
     {
         if (PlayerPrefsManager.GetMusicVolume())
         {
-            audiosource.volume = baseValue;
+            audiosource.volume = baseVolume;
             audiosource.Play();
         }
         else if (PlayerPrefsManager.GetMusicVolume() == false)

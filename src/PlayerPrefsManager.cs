@@ -5,7 +5,7 @@ public class PlayerPrefsManager
     const string MUSIC_VOLUME_KEY = "music_volume";
     const string SOUND_VOLUME_KEY = "sound_volume";
     const string HIGH_SCORE = "high_score";
-    const string TUTORİAL = "Tutorial";
+    const string TUTORIAL = "Tutorial";
     const string LANGUAGE = "Language";
     const string FIRSTTIME = "First_Time";
 
@@ -79,11 +79,11 @@ public class PlayerPrefsManager
 
     public static bool IsTutorialOn()
     {
-        if (PlayerPrefs.GetInt(TUTORİAL, 1) == 1)
+        if (PlayerPrefs.GetInt(TUTORIAL, 1) == 1)
         {
             return true;
         }
-        else if (PlayerPrefs.GetInt(TUTORİAL, 1) == 0)
+        else if (PlayerPrefs.GetInt(TUTORIAL, 1) == 0)
         {
             return false;
         }
@@ -95,11 +95,11 @@ public class PlayerPrefsManager
     {
         if (state)
         {
-            PlayerPrefs.SetInt(TUTORİAL, 1);
+            PlayerPrefs.SetInt(TUTORIAL, 1);
         }
         else if (state == false)
         {
-            PlayerPrefs.SetInt(TUTORİAL, 0);
+            PlayerPrefs.SetInt(TUTORIAL, 0);
         }
     }
 

@@ -8,7 +8,7 @@ public class ScoreMaster : MonoBehaviour
     [SerializeField] Text highScoreText;
     [SerializeField] Text losePanelScoreText;
     int currentScore;
-    Color32 mycolor = new Color32(241, 66, 58, 255);
+    Color32 newBestColor = new Color32(241, 66, 58, 255);
 
     private void Awake()
     {
@@ -23,8 +23,8 @@ public class ScoreMaster : MonoBehaviour
 
     public void TargetPoints()
     {
-        int phase = GamePlayManager.phase / 10;
-        currentScore = currentScore + (10 + phase);
+        int phaseBonus = GamePlayManager.phase / 10;
+        currentScore = currentScore + (10 + phaseBonus);
         ReportAchievement(currentScore);
         SetScoreText();
     }
@@ -34,7 +34,7 @@ public class ScoreMaster : MonoBehaviour
         scoreText.text = currentScore.ToString();
         if(currentScore > PlayerPrefsManager.GetHighScore())
         {
-            scoreText.color = mycolor;
+            scoreText.color = newBestColor;
         }
     }
 
